@@ -73,8 +73,11 @@ public class carSelectionScript : MonoBehaviour
         if (!PlayerPrefs.HasKey("tracks"))
             PlayerPrefs.SetInt("tracks", 0);
 
-        // The first bike is always marked owned, so checkCarPrice shows play for it.
+        // The first bike, career level 1 and the free track are always marked owned, so checkCarPrice
+        // shows play for the bike, playBtnFtn starts level 1 and the free track can become current.
         PlayerPrefs.SetString("orangeCarPurchased", "true");
+        PlayerPrefs.SetString("level1Unlocked", "true");
+        PlayerPrefs.SetString("chowkPurchased", "true");
         priceText.text = "Free";
         playClicked = false;
         currentBtn = EventSystem.current;
@@ -965,8 +968,8 @@ public class carSelectionScript : MonoBehaviour
 
             if (PlayerPrefs.GetString("Mode").Equals("Levels"))
             {
-                // Career loads only when the level's "levelNUnlocked" key is "true". Level 1 is
-                // never written here, so it depends on that key being set elsewhere.
+                // Career loads only when the level's "levelNUnlocked" key is "true". Awake writes it
+                // for level 1.
                 if (PlayerPrefs.GetString("level" + PlayerPrefs.GetInt("levels") + "Unlocked").Equals("true"))
                 {
                    // playClicked stops a second tap from starting another load.
@@ -1034,8 +1037,7 @@ public class carSelectionScript : MonoBehaviour
             buyBtn.SetActive(false);
             playBtn.SetActive(true);
 
-            // Track 0 becomes current only when its purchase key is set, but it is treated as
-            // owned either way.
+            // Track 0 becomes current when its purchase key is set, which Awake does.
             if (PlayerPrefs.GetString("chowkPurchased").Equals("true"))
             {
                 PlayerPrefs.SetInt("tracks", 0);
@@ -1053,10 +1055,9 @@ public class carSelectionScript : MonoBehaviour
             }
             else 
             {
-                // The selected button's name becomes the purchase key. This assumes the button is
-                // named "desert" or "hill", the same names that buyFtn and resetTrackTexture check
-                // for.
-                selectedObjectName = currentBtn.currentSelectedGameObject.name;
+                // The track's name becomes the purchase key, as in envSelection. The pressed button
+                // here is the play button, so its name is not used.
+                selectedObjectName = "desert";
                 envPurchased=false;
                 buyBtn.SetActive(true);
                 playBtn.SetActive(false);
@@ -1074,7 +1075,7 @@ public class carSelectionScript : MonoBehaviour
             }
             else
             {
-                selectedObjectName = currentBtn.currentSelectedGameObject.name;
+                selectedObjectName = "hill";
                 envPurchased = false;
                 buyBtn.SetActive(true);
                 playBtn.SetActive(false);
