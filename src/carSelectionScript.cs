@@ -285,7 +285,7 @@ public class carSelectionScript : MonoBehaviour
 
     #region carOpenClose
 
-    void test()
+    void showCarShop()
     {
         gameModePanel.SetActive(false);
         checkCarPrice();
@@ -500,13 +500,13 @@ public class carSelectionScript : MonoBehaviour
                 playWayEnd = false;
                 playWayStart = true;
                 oneWayPanel.GetComponent<Animation>().Play(wayEndAnimation.name, PlayMode.StopSameLayer);
-                // test reopens the bike shop only after the exit animation, so the two panels do
-                // not animate over each other.
-                Invoke("test", wayEndAnimation.length);
+                // showCarShop reopens the bike shop only after the exit animation, so the two panels
+                // do not animate over each other.
+                Invoke("showCarShop", wayEndAnimation.length);
             }
             else
             {
-                Invoke("test", modeEndAnim.length);
+                Invoke("showCarShop", modeEndAnim.length);
             }
             carShopPanel.SetActive(true);
             selectedObjectName = cars[counter].name;
@@ -598,9 +598,9 @@ public class carSelectionScript : MonoBehaviour
         if (startCounter)
         {
 
-            aa();
-            aa();
-            aa();
+            countCashDown();
+            countCashDown();
+            countCashDown();
 
         }
     }
@@ -610,7 +610,7 @@ public class carSelectionScript : MonoBehaviour
     /// another 100. A gap of 30 takes 10, and a gap of 3 takes 1. The count stops when cash is no
     /// longer above the target.
     /// </summary>
-    void aa()
+    void countCashDown()
     {
         if (PlayerPrefs.GetInt("cash") > updatedCash)
         {
@@ -1528,12 +1528,12 @@ public class carSelectionScript : MonoBehaviour
         }
     }
 
-    void manageGlowBarEnv(int levelNO)
+    void manageGlowBarEnv(int trackNO)
     {
         for (int a = 0; a < glowBarEnv.Length; a++)
         {
             glowBarEnv[a].SetActive(false);
         }
-        glowBarEnv[levelNO].SetActive(true);
+        glowBarEnv[trackNO].SetActive(true);
     }
 }
