@@ -55,7 +55,7 @@ public class carSelectionScript : MonoBehaviour
 
     private void Awake()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Time.timeScale = 1;
         AudioListener.volume = 1;
         playWayStart = false;
@@ -618,36 +618,31 @@ public class carSelectionScript : MonoBehaviour
             // next chain and loses 600 in one call.
             if (PlayerPrefs.GetInt("cash") > updatedCash + 5000)
             {
-                tempCash = (PlayerPrefs.GetInt("cash") - 500).ToString();
-                PlayerPrefs.SetInt("cash", int.Parse(tempCash));
+                PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") - 500);
                 cashText.text = PlayerPrefs.GetInt("cash") + string.Empty;
 
             }
             if (PlayerPrefs.GetInt("cash") > updatedCash + 2500)
             {
-                tempCash = (PlayerPrefs.GetInt("cash") - 100).ToString();
-                PlayerPrefs.SetInt("cash", int.Parse(tempCash));
+                PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") - 100);
                 cashText.text = PlayerPrefs.GetInt("cash") + string.Empty;
 
             }
             else if (PlayerPrefs.GetInt("cash") > updatedCash + 50)
             {
-                tempCash = (PlayerPrefs.GetInt("cash") - 50).ToString();
-                PlayerPrefs.SetInt("cash", int.Parse(tempCash));
+                PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") - 50);
                 cashText.text = PlayerPrefs.GetInt("cash") + string.Empty;
 
             }
             else if (PlayerPrefs.GetInt("cash") > updatedCash + 10)
             {
-                tempCash = (PlayerPrefs.GetInt("cash") - 10).ToString();
-                PlayerPrefs.SetInt("cash", int.Parse(tempCash));
+                PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") - 10);
                 cashText.text = PlayerPrefs.GetInt("cash") + string.Empty;
 
             }
             else
             {
-                tempCash = (PlayerPrefs.GetInt("cash") - 1).ToString();
-                PlayerPrefs.SetInt("cash", int.Parse(tempCash));
+                PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") - 1);
                 cashText.text = PlayerPrefs.GetInt("cash") + string.Empty;
 
             }
