@@ -8,7 +8,7 @@ using UnityEngine.Advertisements;
 
 public class carSelectionScript : MonoBehaviour
 {
-    #region Variable defration
+    #region Variable declaration
 
 
     bool ismusic = true;
@@ -358,8 +358,6 @@ public class carSelectionScript : MonoBehaviour
 
     #region CarSelection
 
-    #region DifferentStructures2
-
     private void selectedCarFtn()
     {
         // Only one bike object is active at a time, the one at counter. counter must be a valid
@@ -379,8 +377,6 @@ public class carSelectionScript : MonoBehaviour
 
     #endregion
 
-    #endregion
-
     public void music()
     {
         ismusic = !ismusic;
@@ -396,15 +392,11 @@ public class carSelectionScript : MonoBehaviour
         }
     }
 
-    #region DifferentStructures
-
     public void changeCarFtn(int i)
     {
         counter = i;
         selectedCarFtn();
     }
-
-    #endregion
 
     void checkCarPrice()
     {
@@ -587,7 +579,7 @@ public class carSelectionScript : MonoBehaviour
         envSelectionPanel.SetActive(false);
         levelSelectionPanel.SetActive(false);
     }
-    #region FixedStructures
+    #region cashCounter
 
     /// <summary>
     /// The count runs three steps per physics tick. Time.timeScale of 0 on the quit panel stops
